@@ -1,0 +1,76 @@
+using System;
+using System.Linq;
+using System.Web.Mvc;
+using System.Reflection;
+using System.Collections.Generic;
+using System.Web.Routing;
+
+
+namespace PELDELIO.WEB.Library.Account
+{
+    public class easyLoginFilter : ActionFilterAttribute
+    {
+        public List<routeForFilter> blacklist = new List<routeForFilter>();
+
+        private IAccount account;
+
+        public easyLoginFilter(IAccount account)
+        {
+            this.account = account;
+        }
+
+        private bool isBlacklist(RouteData dict)
+        {
+            routeForFilter rff = new routeForFilter(dict);
+            foreach (var item in blacklist)
+            {
+                if (item == rff) return true;
+            }
+
+            return false;
+        }
+
+        public override void OnActionExecuting(ActionExecutingContext filterContext)
+        {
+            var dict = filterContext.RouteData; 
+           
+
+            //验证访问权限
+            if (isBlacklist(dict)) return;
+            if (account.isLogin()) return;
+            
+            
+            Type controllerName = filterContext.Controller.GetType();
+
+            string actionName = filterContext.ActionDescriptor.ActionName;
+
+            var action = controllerName.GetMethods().FirstOrDefault(d=> d.Name.ToLower() == actionName.ToLower());
+            Type retType = (action == null ? null : action.ReturnType);
+
+            if (retType == typeof(ActionResult)) {
+                var currentUrl = filterContext.HttpContext.Request.Path; 
+                filterContext.Result = new RedirectResult(account.getLoginUrl(), true);
+            }
+            else if (retType == typeof(JsonResult))
+            {
+                filterContext.Result = new JsonResult();
+            }
+            else filterContext.Result = myViewResult.notFound();
+        }
+
+        public override void OnActionExecuted(ActionExecutedContext filterContext)
+        {
+            
+        }
+
+        public override void OnResultExecuting(ResultExecutingContext filterContext)
+        {
+            
+        }
+
+        public override void OnResultExecuted(ResultExecutedContext filterContext)
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace PELDELIO.WEB.Library.expViewResult
+{
+    /// <summary>
+    /// Empty type with no members.
+    /// </summary>
+    class viewError
+    {
+    }
+}
