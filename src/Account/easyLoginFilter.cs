@@ -53,7 +53,7 @@ namespace PELDELIO.WEB.Library.Account
             }
             else if (retType == typeof(JsonResult))
             {
-                filterContext.Result = new JsonResult();
+                filterContext.Result = new JsonResult() { JsonRequestBehavior = JsonRequestBehavior.AllowGet };
             }
             else filterContext.Result = myViewResult.notFound();
         }

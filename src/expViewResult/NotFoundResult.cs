@@ -12,6 +12,7 @@ namespace PELDELIO.WEB.Library.expViewResult
 
             context.HttpContext.Response.StatusDescription = "File Not Found";
             context.HttpContext.Response.StatusCode = 404;
+            base.ExecuteResult(context);
         }
     }
 }
