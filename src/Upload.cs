@@ -9,7 +9,7 @@ namespace PELDELIO.WEB.Library
     {
         public string rootDirectory = "Content/uploads/product/";
 
-        public string fileExts = "";
+        public string fileExts = ".asp|.aspx|.asa|.asax|.ascx|.ashx|.asmx|.axd|.cer|.cshtml|.vbhtml|.config|.svc|.rem|.soap|.shtml|.php|.jsp|.cgi|.pl|.exe|.dll|.bat|.cmd|.sh";
 
         public bool isRename = true;
 

@@ -13,7 +13,7 @@ namespace PELDELIO.WEB.Library
             int j;
             int[] b = new int[Number];
 
-            Random r = new Random();
+            Random r = new Random(Guid.NewGuid().GetHashCode());
 
             for (j = 0; j < Number; j++)
             {

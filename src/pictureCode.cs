@@ -81,7 +81,7 @@ namespace PELDELIO.WEB.Library
                 int ry = rand.Next(h);
                 int ay = rand.Next(h);
                 //画线
-                picture.DrawLine(new Pen(Color.LightGray), lx, ry, ly, ay);
+                using (var pen = new Pen(Color.LightGray)) picture.DrawLine(pen, lx, ry, ly, ay);
             }
         }
 
@@ -97,6 +97,7 @@ namespace PELDELIO.WEB.Library
              
             //写字
             picture.DrawString(code, font, brush, 0, 0);
+            brush.Dispose();
         }
 
         public MemoryStream get(out string code, int length = 5)
@@ -115,6 +116,9 @@ namespace PELDELIO.WEB.Library
 
             MemoryStream stream = new MemoryStream();
             Bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Gif);
+            picture.Dispose();
+            Bitmap.Dispose();
+            stream.Position = 0;
             return stream;
         }
     }

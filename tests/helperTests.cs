@@ -54,7 +54,9 @@ public class helperTests
     {
         string code;
         var stream = new pictureCode("ab").get(out code, 7);
-        Assert.Equal("GIF8", System.Text.Encoding.ASCII.GetString(stream.ToArray(), 0, 4));
+        var head = new byte[4];
+        stream.Read(head, 0, 4);
+        Assert.Equal("GIF8", System.Text.Encoding.ASCII.GetString(head));
         Assert.Matches("^[ab]{7}$", code);
     }
 
@@ -81,6 +83,7 @@ public class helperTests
         Assert.Equal("文件大小错误！", Assert.Throws<Exception>(() => up.save(new testPostedFile("a.txt", 0))).Message);
         Assert.Equal("文件过大！", Assert.Throws<Exception>(() => up.save(new testPostedFile("a.txt", 11))).Message);
         Assert.Equal("该类型文件禁止上传！", Assert.Throws<Exception>(() => up.save(new testPostedFile("a.EXE", 10))).Message);
+        Assert.Equal("该类型文件禁止上传！", Assert.Throws<Exception>(() => new Upload().save(new testPostedFile("a.aspx", 1))).Message);
     }
 
     [Fact]

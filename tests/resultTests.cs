@@ -41,7 +41,9 @@ public class resultTests
     [Fact]
     public void jsonEnvelope()
     {
-        var d = envelope(myViewResult.json(true, new[] { 1, 2 }, resultActionEnum.reload));
+        var first = myViewResult.json(true, new[] { 1, 2 }, resultActionEnum.reload);
+        Assert.Equal("application/json", first.ContentType);
+        var d = envelope(first);
         Assert.Equal("SUCCESS", d["result"]);
         Assert.Equal(new[] { 1, 2 }, d["content"]);
         Assert.Equal("reload", d["action"]);
@@ -53,5 +55,6 @@ public class resultTests
 
         d = envelope(myJson.success());
         Assert.Equal("成功", d["content"]);
+        Assert.Equal(new[] { 1, 2 }, envelope(first)["content"]);
     }
 }

@@ -46,7 +46,7 @@ namespace example
             string code;
             var stream = new pictureCode().get(out code);
             Session["code"] = code;
-            return File(stream.ToArray(), "image/gif");
+            return File(stream, "image/gif");
         }
 
         public JsonResult upload(HttpPostedFileBase file)

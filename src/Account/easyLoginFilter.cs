@@ -47,11 +47,11 @@ namespace PELDELIO.WEB.Library.Account
             var action = controllerName.GetMethods().FirstOrDefault(d=> d.Name.ToLower() == actionName.ToLower());
             Type retType = (action == null ? null : action.ReturnType);
 
-            if (retType == typeof(ActionResult)) {
+            if (typeof(ActionResult).IsAssignableFrom(retType) && !typeof(JsonResult).IsAssignableFrom(retType)) {
                 var currentUrl = filterContext.HttpContext.Request.Path; 
                 filterContext.Result = new RedirectResult(account.getLoginUrl(), true);
             }
-            else if (retType == typeof(JsonResult))
+            else if (typeof(JsonResult).IsAssignableFrom(retType))
             {
                 filterContext.Result = new JsonResult() { JsonRequestBehavior = JsonRequestBehavior.AllowGet };
             }

@@ -6,19 +6,14 @@ namespace PELDELIO.WEB.Library.expViewResult
 {
     public class myJson
     {
-        private static JsonResult JsonResult = new JsonResult
-        {
-            JsonRequestBehavior = JsonRequestBehavior.AllowGet
-        };
-
-        private static Dictionary<string, object> data = new Dictionary<string, object>();
-
         public static JsonResult success(
             object content = null,
             resultActionEnum action = resultActionEnum.none,
-            string jsonType = "applaction/json"
+            string jsonType = "application/json"
         )
         {
+            var JsonResult = new JsonResult { JsonRequestBehavior = JsonRequestBehavior.AllowGet };
+            var data = new Dictionary<string, object>();
             if (content == null) content = "成功";
             data["result"] = resultTypeEnum.SUCCESS.ToString();
             data["content"] = content;
@@ -35,9 +30,11 @@ namespace PELDELIO.WEB.Library.expViewResult
         public static JsonResult error(
             object content = null,
             resultActionEnum action = resultActionEnum.none,
-            string jsonType = "applaction/json"
+            string jsonType = "application/json"
         )
         {
+            var JsonResult = new JsonResult { JsonRequestBehavior = JsonRequestBehavior.AllowGet };
+            var data = new Dictionary<string, object>();
             if (content == null) content = "失败";
             data["result"] = resultTypeEnum.ERROR.ToString();
             data["content"] = content;
