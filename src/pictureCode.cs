@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Security.Cryptography;
-using System.Web.UI.WebControls;
 
 using System.IO;
 
@@ -9,7 +8,7 @@ namespace PELDELIO.WEB.Library
 {
     public class pictureCode
     {
-        Bitmap Bitmap;
+        Bitmap bitmap;
         Graphics picture;
 
         private int w{
@@ -66,9 +65,8 @@ namespace PELDELIO.WEB.Library
 
         private void set()
         {
-            Bitmap = new System.Drawing.Bitmap(w, h);
-            picture = System.Drawing.Graphics.FromImage(Bitmap);
-            WebColorConverter COLOR = new WebColorConverter();
+            bitmap = new Bitmap(w, h);
+            picture = Graphics.FromImage(bitmap);
             picture.Clear(bgColor); 
         }
 
@@ -76,20 +74,20 @@ namespace PELDELIO.WEB.Library
         {
             for (int i = 0; i < lineCount; i++)
             {
-                int lx = rand.Next(w);
-                int ly = rand.Next(w);
-                int ry = rand.Next(h);
-                int ay = rand.Next(h);
+                int x1 = rand.Next(w);
+                int x2 = rand.Next(w);
+                int y1 = rand.Next(h);
+                int y2 = rand.Next(h);
                 //画线
-                using (var pen = new Pen(Color.LightGray)) picture.DrawLine(pen, lx, ry, ly, ay);
+                using (var pen = new Pen(Color.LightGray)) picture.DrawLine(pen, x1, y1, x2, y2);
             }
         }
 
-        private void writeDtr(string code)
+        private void writeStr(string code)
         {
             //渐变刷子
             var brush = new System.Drawing.Drawing2D.LinearGradientBrush(
-                new Rectangle(0, 0, (w), (h)),
+                new Rectangle(0, 0, w, h),
                 Color.Blue,
                 Color.Gray,
                 1.2f, true
@@ -112,12 +110,12 @@ namespace PELDELIO.WEB.Library
 
             set();
             randomLine();
-            writeDtr( code);
+            writeStr(code);
 
             MemoryStream stream = new MemoryStream();
-            Bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Gif);
+            bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Gif);
             picture.Dispose();
-            Bitmap.Dispose();
+            bitmap.Dispose();
             stream.Position = 0;
             return stream;
         }
