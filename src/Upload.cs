@@ -29,7 +29,7 @@ namespace PELDELIO.WEB.Library
             }
 
             var path = createPath(rootDirectory);
-            var filename = createFilename(ref file);
+            var filename = createFilename(file);
             try
             {
                 file.SaveAs(Path.Combine(path, filename));
@@ -66,16 +66,16 @@ namespace PELDELIO.WEB.Library
             return path;
         }
 
-        private string createFilename(ref HttpPostedFileBase file)
+        private string createFilename(HttpPostedFileBase file)
         {
             if (!isRename)
                 return Path.GetFileName(file.FileName).ToLower();
 
 
-            string p1 = DateTime.Now.ToString("yyyyMMddHHmmss");
-            string p2 = Guid.NewGuid().ToString().Split('-')[1];
+            string prefix = DateTime.Now.ToString("yyyyMMddHHmmss");
+            string suffix = Guid.NewGuid().ToString().Split('-')[1];
 
-            return p1 + "_" + p2 + Path.GetExtension(file.FileName).ToLower();
+            return prefix + "_" + suffix + Path.GetExtension(file.FileName).ToLower();
         }
 
         public static bool del(string filePath)

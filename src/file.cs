@@ -13,13 +13,12 @@ namespace PELDELIO.WEB.Library
         /// <returns></returns>  
         public static string createFileName(string Format = "yyyyMMddHHmmssfff-")
         {
-            Guid guid = new Guid();
-            guid = Guid.NewGuid();
+            Guid guid = Guid.NewGuid();
 
             string prefix = DateTime.Now.ToString(Format);
-            string singix = guid.ToString("D").Split('-')[0];
+            string suffix = guid.ToString("D").Split('-')[0];
 
-            return prefix + singix;
+            return prefix + suffix;
         }
 
         /// <summary>
@@ -58,7 +57,7 @@ namespace PELDELIO.WEB.Library
             try
             {
                 FileInfo file = new FileInfo(filePath);
-                return file.Length; ;
+                return file.Length;
             }
             catch
             {
