@@ -19,9 +19,9 @@ namespace PELDELIO.WEB.Library.Account
             this.account = account;
         }
 
-        private bool isBlacklist(RouteData dict)
+        private bool isBlacklist(RouteData route)
         {
-            routeForFilter rff = new routeForFilter(dict);
+            routeForFilter rff = new routeForFilter(route);
             foreach (var item in blacklist)
             {
                 if (item == rff) return true;
@@ -32,23 +32,22 @@ namespace PELDELIO.WEB.Library.Account
 
         public override void OnActionExecuting(ActionExecutingContext filterContext)
         {
-            var dict = filterContext.RouteData; 
+            var route = filterContext.RouteData;
            
 
             //验证访问权限
-            if (isBlacklist(dict)) return;
+            if (isBlacklist(route)) return;
             if (account.isLogin()) return;
             
             
-            Type controllerName = filterContext.Controller.GetType();
+            Type controllerType = filterContext.Controller.GetType();
 
             string actionName = filterContext.ActionDescriptor.ActionName;
 
-            var action = controllerName.GetMethods().FirstOrDefault(d=> d.Name.ToLower() == actionName.ToLower());
+            var action = controllerType.GetMethods().FirstOrDefault(d=> d.Name.ToLower() == actionName.ToLower());
             Type retType = (action == null ? null : action.ReturnType);
 
             if (typeof(ActionResult).IsAssignableFrom(retType) && !typeof(JsonResult).IsAssignableFrom(retType)) {
-                var currentUrl = filterContext.HttpContext.Request.Path; 
                 filterContext.Result = new RedirectResult(account.getLoginUrl(), true);
             }
             else if (typeof(JsonResult).IsAssignableFrom(retType))

@@ -17,9 +17,9 @@ namespace PELDELIO.WEB.Library.Account
             this.account = account;
         }
 
-        private bool isBlacklist(RouteData dict)
+        private bool isBlacklist(RouteData route)
         {
-            routeForFilter rff = new routeForFilter(dict);
+            routeForFilter rff = new routeForFilter(route);
             foreach (var item in blacklist)
             {
                 if (item == rff) return true;
@@ -31,12 +31,12 @@ namespace PELDELIO.WEB.Library.Account
         public override void OnActionExecuting(ActionExecutingContext filterContext)
         {
             //获得当前路由
-            RouteData dict = filterContext.RouteData;
+            RouteData route = filterContext.RouteData;
 
             var path = filterContext.HttpContext.Request.Path; 
 
             //验证访问权限
-            if (isBlacklist(dict))
+            if (isBlacklist(route))
                 return;
             if (account.isLogin())
                 return;
