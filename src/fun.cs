@@ -11,7 +11,7 @@ namespace PELDELIO.WEB.Library
         {
 
             int j;
-            int[] b = new int[Number];
+            int[] result = new int[Number];
 
             Random r = new Random(Guid.NewGuid().GetHashCode());
 
@@ -20,23 +20,23 @@ namespace PELDELIO.WEB.Library
 
                 // Next's upper bound is exclusive, hence the +1.
                 int i = r.Next(minNum, maxNum + 1);
-                int num = 0;
+                int repeats = 0;
 
                 for (int k = 0; k < j; k++)
                 {
 
-                    if (b[k] == i)
+                    if (result[k] == i)
                     {
 
-                        num++;
+                        repeats++;
                     }
 
                 }
 
-                if (num == 0)
+                if (repeats == 0)
                 {
 
-                    b[j] = i;
+                    result[j] = i;
                 }
                 else
                 {
@@ -48,7 +48,7 @@ namespace PELDELIO.WEB.Library
 
             }
 
-            return b;
+            return result;
         }
     }
 }

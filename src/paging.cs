@@ -98,29 +98,29 @@ namespace PELDELIO.WEB.Library
             // Every entry before this point is a numbered page, so exactly one is not a link.
             int pageNum = pagingList.Find(d => !d.isLink).pageNum;
             int prevPageNum = 0;
-            List<pageNumStyle> tmpList = new List<pageNumStyle>();
+            List<pageNumStyle> dotList = new List<pageNumStyle>();
             foreach (var item in pagingList)
             {
                 if (item.pageNum - prevPageNum > 1)
                 {
                     // A dot entry takes the first missing number, so ordering by pageNum places it
                     // inside the gap.
-                    tmpList.Add(pageNumStyle.create(prevPageNum + 1, ellipsisText, false));
+                    dotList.Add(pageNumStyle.create(prevPageNum + 1, ellipsisText, false));
                 }
                 prevPageNum = item.pageNum;
             }
-            pagingList.AddRange(tmpList);
+            pagingList.AddRange(dotList);
             pagingList = pagingList.OrderBy(d => d.pageNum).ToList();
 
-            List<pageNumStyle> pageingList = new List<pageNumStyle>();
+            List<pageNumStyle> linkList = new List<pageNumStyle>();
 
             // On page 1 this entry carries pageNum 0 but is not a link; the next entry likewise
             // carries pageMax+1 on the last page.
-            pageingList.Add(pageNumStyle.create(pageNum - 1, prevText, pageNum != 1));
-            pageingList.AddRange(pagingList);
-            pageingList.Add(pageNumStyle.create(pageNum + 1, nextText, pageNum != pageMax));
+            linkList.Add(pageNumStyle.create(pageNum - 1, prevText, pageNum != 1));
+            linkList.AddRange(pagingList);
+            linkList.Add(pageNumStyle.create(pageNum + 1, nextText, pageNum != pageMax));
 
-            return pageingList;
+            return linkList;
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace PELDELIO.WEB.Library
         {
             int pageNum = pagingList.Find(d => !d.isLink).pageNum;
 
-            IEnumerable<pageNumStyle> oneList = pagingList.Take(3);
+            IEnumerable<pageNumStyle> firstList = pagingList.Take(3);
             // Skip(pageMax - 3) keeps the last three; with fewer than three pages it just skips
             // nothing.
             IEnumerable<pageNumStyle> lastList = pagingList.Skip(pageMax - 3);
@@ -140,7 +140,7 @@ namespace PELDELIO.WEB.Library
 
             // Union removes entries that fall in more than one range, since they are the same
             // objects.
-            return oneList.Union(lastList).Union(centerList).OrderBy(d => d.pageNum).ToList();
+            return firstList.Union(lastList).Union(centerList).OrderBy(d => d.pageNum).ToList();
         }
     }
 }
