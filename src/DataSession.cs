@@ -59,8 +59,8 @@ namespace PELDELIO.WEB.Library
         /// <returns>实体对象 或 null</returns>
         public T getByID(string id)
         {
-            var fun = db.GetType().GetMethod("get_" + typeof(T).Name);
-            return (T)fun.Invoke(db, new object[] { id });
+            var method = db.GetType().GetMethod("get_" + typeof(T).Name);
+            return (T)method.Invoke(db, new object[] { id });
         }
 
         /// <summary>

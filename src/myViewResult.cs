@@ -16,7 +16,7 @@ namespace PELDELIO.WEB.Library
             resultActionEnum action = resultActionEnum.none
         )
         {
-            if (status == true) {
+            if (status) {
                 return myJson.success(content, action);
             } else return myJson.error(content, action);
         }

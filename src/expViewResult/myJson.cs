@@ -12,19 +12,19 @@ namespace PELDELIO.WEB.Library.expViewResult
             string jsonType = "application/json"
         )
         {
-            var JsonResult = new JsonResult { JsonRequestBehavior = JsonRequestBehavior.AllowGet };
+            var result = new JsonResult { JsonRequestBehavior = JsonRequestBehavior.AllowGet };
             var data = new Dictionary<string, object>();
             if (content == null) content = "成功";
             data["result"] = resultTypeEnum.SUCCESS.ToString();
             data["content"] = content;
             data["action"] = action.ToString();
-            JsonResult.Data = data;
+            result.Data = data;
             if (jsonType != null)
             {
-                JsonResult.ContentType = jsonType;
+                result.ContentType = jsonType;
             }
 
-            return JsonResult;
+            return result;
         }
 
         public static JsonResult error(
@@ -33,18 +33,18 @@ namespace PELDELIO.WEB.Library.expViewResult
             string jsonType = "application/json"
         )
         {
-            var JsonResult = new JsonResult { JsonRequestBehavior = JsonRequestBehavior.AllowGet };
+            var result = new JsonResult { JsonRequestBehavior = JsonRequestBehavior.AllowGet };
             var data = new Dictionary<string, object>();
             if (content == null) content = "失败";
             data["result"] = resultTypeEnum.ERROR.ToString();
             data["content"] = content;
             data["action"] = action.ToString();
-            JsonResult.Data = data;
+            result.Data = data;
             if (jsonType != null)
             {
-                JsonResult.ContentType = jsonType;
+                result.ContentType = jsonType;
             }
-            return JsonResult;
+            return result;
         }
     }
 }
