@@ -47,12 +47,12 @@ namespace PELDELIO.WEB.Library.Account
             var action = controllerType.GetMethods().FirstOrDefault(d=> d.Name.ToLower() == actionName.ToLower());
             Type retType = (action == null ? null : action.ReturnType);
 
-            if (typeof(ActionResult).IsAssignableFrom(retType) && !typeof(JsonResult).IsAssignableFrom(retType)) {
-                filterContext.Result = new RedirectResult(account.getLoginUrl(), true);
-            }
-            else if (typeof(JsonResult).IsAssignableFrom(retType))
-            {
+            if (typeof(JsonResult).IsAssignableFrom(retType)) {
                 filterContext.Result = new JsonResult() { JsonRequestBehavior = JsonRequestBehavior.AllowGet };
+            }
+            else if (typeof(ActionResult).IsAssignableFrom(retType))
+            {
+                filterContext.Result = new RedirectResult(account.getLoginUrl(), true);
             }
             else filterContext.Result = myViewResult.notFound();
         }
